@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.Services;
 using System.Data;
 using System.Data.SqlClient;
+using System.Configuration;
 
 [WebService(Namespace = "http://tempuri.org/")]
 [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
@@ -11,7 +12,7 @@ public class XmlService : WebService
     private SqlCommand cmd;
     private SqlDataAdapter adapter;
     private DataSet dt;
-    private SqlConnection con = new SqlConnection("Server=db-host.example;Database=YOUR_DATABASE;User ID=YOUR_USER;Password=YOUR_PASSWORD;");
+    private SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con"].ConnectionString);
     public XmlService()
     {
         

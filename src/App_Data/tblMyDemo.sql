@@ -1,0 +1,1 @@
+create table tblMyDemo(PkID int identity primary key, Name nvarchar(50), EmailId nvarchar(50), Age nvarchar(50), Salery nvarchar(50));
