@@ -40,12 +40,15 @@ public class XmlService : WebService
             cmd.Parameters.AddWithValue("@Age", age ?? string.Empty);
             cmd.Parameters.AddWithValue("@Salery", salery ?? string.Empty);
             result = cmd.ExecuteNonQuery();
-            con.Close();
             return result;
         }
         catch (Exception ex)
         {
             return result;
+        }
+        finally
+        {
+            con.Close();
         }
     }
 
@@ -64,12 +67,15 @@ public class XmlService : WebService
             cmd.Parameters.AddWithValue("@Salery", salery ?? string.Empty);
             cmd.Parameters.AddWithValue("@PkID", pkid);
             result = cmd.ExecuteNonQuery();
-            con.Close();
             return result;
         }
         catch (Exception ex)
         {
             return result;
+        }
+        finally
+        {
+            con.Close();
         }
     }
     [WebMethod]
@@ -83,12 +89,15 @@ public class XmlService : WebService
             cmd = new SqlCommand(Qry, con);
             cmd.Parameters.AddWithValue("@PkID", pkid);
             result = cmd.ExecuteNonQuery();
-            con.Close();
             return result;
         }
         catch (Exception ex)
         {
             return result;
+        }
+        finally
+        {
+            con.Close();
         }
     }
    
