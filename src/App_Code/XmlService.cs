@@ -11,7 +11,7 @@ public class XmlService : WebService
 {
     private SqlCommand cmd;
     private SqlDataAdapter adapter;
-    private DataSet dt;
+    private DataSet ds;
     private SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["con"].ConnectionString);
     public XmlService()
     {
@@ -22,9 +22,9 @@ public class XmlService : WebService
     public DataTable GetData()
     {
         adapter = new SqlDataAdapter("select * from tblMyDemo", con);
-        dt = new DataSet();
-        adapter.Fill(dt, "tblMyDemo");
-        return dt.Tables["tblMyDemo"];
+        ds = new DataSet();
+        adapter.Fill(ds, "tblMyDemo");
+        return ds.Tables["tblMyDemo"];
     }
     [WebMethod]
     public int InsertData(string name, string age, string emailid, string salery)
